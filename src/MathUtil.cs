@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class MathUtil
+{
+
+   public static float AngleBetweenPointsInDegrees( Vector2 __fromPt, Vector2 __ToPt2)
+   {
+       return (AngleBetweenPointsInRadians(__fromPt, __ToPt2) * (180/Mathf.PI));
+   }
+
+   /// <summary>
+   /// Angle of the line from the first point to the second, from -π to π, measured counterclockwise
+   /// from +x.
+   /// </summary>
+   public static float AngleBetweenPointsInRadians( Vector2 __fromPt, Vector2 __ToPt2 )
+   {
+		float dX = __ToPt2.x - __fromPt.x;
+		float dY = __ToPt2.y - __fromPt.y;
+
+		return Mathf.Atan2(dY, dX);
+
+   }
+}

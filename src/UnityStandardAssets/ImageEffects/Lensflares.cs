@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+    /// <summary>
+    /// Explicit numbers keep values saved in scenes stable across reordering.
+    /// </summary>
+    public enum LensflareStyle34
+    {
+        Ghosting = 0,
+        Anamorphic = 1,
+        Combined = 2,
+    }
+
+    public enum TweakMode34
+    {
+        Basic = 0,
+        Complex = 1,
+    }
+}
