@@ -1,4 +1,3 @@
-using Fury.FSM;
 using UnityEngine;
 
 public class Spider_Walk_State : Abstract_Spider_State
