@@ -20,9 +20,8 @@ public class SoundVolumeFollowPlayer : MonoBehaviour
 	void Update ()
     {
         float distance = Mathf.Abs(LevelManager.Instance.Player.transform.position.x - TargetTransform.position.x);
-        // Only the range width is used: full volume at zero distance, VolumeMin once the distance
-        // reaches DistanceMax - DistanceMin, e.g. 9 units for 1 to 10.
-        float progress = distance / (DistanceMax - DistanceMin);
+        // Full volume up to DistanceMin, VolumeMin from DistanceMax on, e.g. 10 units for 1 to 10.
+        float progress = (distance - DistanceMin) / (DistanceMax - DistanceMin);
 
         progress = Mathf.Max(0, progress);
         progress = Mathf.Min(1, progress);

@@ -141,4 +141,21 @@ public class LevelTests
 		Until("Level01");
 		Assert.Same(Player, Assert.Single(LeanTouch.OnFingerDown.GetInvocationList()).Target);
 	}
+
+	[Fact]
+	public void TheAmbientSoundFadesBetweenItsDistances()
+	{
+		Open("Level01", 0.1f);
+		AudioSource sound = Get<AudioSource>("AmbientSound");
+		Do("press space");
+		float[] volumes = new float[3];
+		float[] places = { 31.5f, 36, 40 };
+		for (int i = 0; i < 3; i++)
+		{
+			Do("place Player " + places[i] + " 0");
+			Runtime.Step();
+			volumes[i] = sound.volume;
+		}
+		Assert.Equal(new[] { 1, 0.5f, 0 }, volumes);
+	}
 }
