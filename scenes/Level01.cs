@@ -24,7 +24,7 @@ public static partial class Scenes
 		Box(manager.EndPoint.gameObject, 1, 10);
 
 		// HUD AND PAUSE
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		Hud hud = UI("Hud", canvas).AddComponent<Hud>();
 		hud.NbMettersText = Label("NbMeters", hud.transform, "0 m");
 		hud.NbMonstersKilledText = Label("NbMonstersKilled", hud.transform, "0");
@@ -209,7 +209,7 @@ public static partial class Scenes
 	public static void AnimationTest()
 	{
 		Managers();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 
 		DebugSpriteAnimationTest monsterTest = Make("MonsterAnimationTest").AddComponent<DebugSpriteAnimationTest>();
 		monsterTest.monster = Monster<Blob>("Blob", -3, 0, 2, true, true);

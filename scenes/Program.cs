@@ -111,7 +111,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The scene's name, then a line per active object (or the one named and what is under it).
+	/// The scene's name, then a line per active object (or the one named and what is under it):
+	/// position, scale when not 1, and what its components show.
 	/// </summary>
 	public static string Look(GameObject __target = null)
 	{
@@ -126,6 +127,7 @@ public static class Program
 		if (!__go.activeSelf) return;
 		Vector3 p = __go.transform is RectTransform rect ? rect.anchoredPosition : __go.transform.position;
 		__text.Append(__indent).Append(__go.name).Append($" ({p.x:0.##}, {p.y:0.##})");
+		if (__go.transform.localScale.x != 1) __text.Append($" scale {__go.transform.localScale.x:0.##}");
 		foreach (Component component in __go.GetComponents<Component>())
 			__text.Append(component switch
 			{

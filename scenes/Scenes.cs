@@ -25,7 +25,7 @@ public static partial class Scenes
 	{
 		Managers();
 		HomeScreen home = Make("HomeScreen").AddComponent<HomeScreen>();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		Image background = Picture("Background", canvas);
 		background.gameObject.AddComponent<ImageScaller>();
 		((RectTransform)background.transform).sizeDelta = new Vector2(1104, 621);
@@ -43,7 +43,7 @@ public static partial class Scenes
 	{
 		Managers();
 		HelpScreen help = Make("HelpScreen").AddComponent<HelpScreen>();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		help.image1 = Picture("Image1", canvas);
 		help.image2 = Picture("Image2", canvas, 0);
 		help.image3 = Picture("Image3", canvas, 0);
@@ -55,7 +55,7 @@ public static partial class Scenes
 	{
 		Managers();
 		CreditsScreen credits = Make("CreditsScreen").AddComponent<CreditsScreen>();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		Picture("Background", canvas);
 		Button("Home", canvas, credits.LoadHome, -700, -450);
 		Button("Facebook", canvas, credits.Button_Facebook, 700, -450);
@@ -65,7 +65,7 @@ public static partial class Scenes
 	{
 		Managers();
 		OutroScreen outro = Make("OutroScreen").AddComponent<OutroScreen>();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		Picture("Background", canvas);
 		Button("Home", canvas, outro.Button_Home, -700, -450);
 		Button("Facebook", canvas, outro.Button_Facebook, 700, -450);
@@ -83,7 +83,7 @@ public static partial class Scenes
 	{
 		Managers();
 		IntroductionScreen intro = Make("IntroductionScreen").AddComponent<IntroductionScreen>();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		intro.images = new Image[4];
 		for (int i = 0; i < intro.images.Length; i++)
 			intro.images[i] = Picture("Image" + (i + 1), canvas, i == 0 ? 1 : 0);
@@ -97,7 +97,7 @@ public static partial class Scenes
 	{
 		Managers();
 		ScoringScreen scoring = Make("ScoringScreen").AddComponent<ScoringScreen>();
-		Transform canvas = Canvas("Canvas");
+		Transform canvas = Canvas("UI");
 		scoring.ImageWon = Picture("ImageWon", canvas);
 		scoring.ImageLost = Picture("ImageLost", canvas);
 		scoring.LabelNbMonsters = Label("LabelNbMonsters", canvas);

@@ -46,7 +46,7 @@ namespace UnityEngine
 				DestroyImmediate(child.gameObject);
 			foreach (Component component2 in go._components)
 			{
-				if (component2 is Behaviour behaviour && behaviour._awoken) Runtime.Call(behaviour, "OnDestroy");
+				if (component2 is Behaviour behaviour && behaviour._awakeCalled) Runtime.Call(behaviour, "OnDestroy");
 				component2._destroyed = true;
 			}
 			go.transform.SetParent(null);
@@ -190,8 +190,8 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		internal bool _awoken;
-		internal bool _started;
+		internal bool _awakeCalled;
+		internal bool _startCalled;
 	}
 
 	public class MonoBehaviour : Behaviour

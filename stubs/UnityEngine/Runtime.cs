@@ -121,16 +121,16 @@ namespace UnityEngine
 			while (again)
 			{
 				again = false;
-				foreach (Behaviour behaviour in _live().Where(b => !b._awoken))
+				foreach (Behaviour behaviour in _live().Where(b => !b._awakeCalled))
 				{
 					if (behaviour._destroyed) continue;
-					behaviour._awoken = again = true;
+					behaviour._awakeCalled = again = true;
 					Call(behaviour, "Awake");
 				}
-				foreach (Behaviour behaviour in _live().Where(b => b.enabled && !b._started))
+				foreach (Behaviour behaviour in _live().Where(b => b.enabled && !b._startCalled))
 				{
 					if (behaviour._destroyed) continue;
-					behaviour._started = again = true;
+					behaviour._startCalled = again = true;
 					Call(behaviour, "Start");
 				}
 			}
@@ -139,7 +139,7 @@ namespace UnityEngine
 		static void _each(string __methodName)
 		{
 			foreach (Behaviour behaviour in _live())
-				if (!behaviour._destroyed && behaviour.enabled && behaviour._started) Call(behaviour, __methodName);
+				if (!behaviour._destroyed && behaviour.enabled && behaviour._startCalled) Call(behaviour, __methodName);
 		}
 
 		/// <summary>
