@@ -55,20 +55,25 @@ public static partial class Scenes
 	{
 		Managers();
 		CreditsScreen credits = Make("CreditsScreen").AddComponent<CreditsScreen>();
-		Transform canvas = Canvas("UI");
-		Picture("Background", canvas);
-		Button("Home", canvas, credits.LoadHome, -700, -450);
-		Button("Facebook", canvas, credits.Button_Facebook, 700, -450);
+		HomeAndFacebook(credits.LoadHome, credits.Button_Facebook);
 	}
 
 	public static void Outro()
 	{
 		Managers();
 		OutroScreen outro = Make("OutroScreen").AddComponent<OutroScreen>();
+		HomeAndFacebook(outro.Button_Home, outro.Button_Facebook);
+	}
+
+	/// <summary>
+	/// Credits and Outro: a background with the Home and Facebook buttons.
+	/// </summary>
+	static void HomeAndFacebook(Action __home, Action __facebook)
+	{
 		Transform canvas = Canvas("UI");
 		Picture("Background", canvas);
-		Button("Home", canvas, outro.Button_Home, -700, -450);
-		Button("Facebook", canvas, outro.Button_Facebook, 700, -450);
+		Button("Home", canvas, __home, -700, -450);
+		Button("Facebook", canvas, __facebook, 700, -450);
 	}
 
 	public static void Loading()

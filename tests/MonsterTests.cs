@@ -16,6 +16,18 @@ public class MonsterTests
 		return __monster.Sprite.transform.position.x;
 	}
 
+	/// <summary>
+	/// Opens Level01 and puts Hector at x, one frame before the monster meets him.
+	/// </summary>
+	static T Meet<T>(string __monster, float __x)
+	{
+		Open("Level01", 0.1f);
+		T monster = Get<T>(__monster);
+		Do("place Player " + __x + " 0");
+		Runtime.Step();
+		return monster;
+	}
+
 	static void RunWhile(System.Func<bool> __condition, float __seconds)
 	{
 		for (int i = 0; i < __seconds * 60 && __condition(); i++) Runtime.Step();
@@ -41,10 +53,7 @@ public class MonsterTests
 	[Fact]
 	public void TheSpiderFreezesBeforeAttackingFromTheRightButNotFromTheLeft()
 	{
-		Open("Level01", 0.1f);
-		Spider spider = Get<Spider>("Spider");
-		Do("place Player 8 0");
-		Runtime.Step();
+		Spider spider = Meet<Spider>("Spider", 8);
 		float x = X(spider);
 		RunWhile(() => spider.GetPlayerDistanceX() >= spider.DistanceToAttack, 1);
 		Assert.True(X(spider) < x - 0.5f);
@@ -56,10 +65,7 @@ public class MonsterTests
 		Runtime.Run(0.2f);
 		Assert.Equal("attack", spider.animator.state);
 
-		Open("Level01", 0.1f);
-		spider = Get<Spider>("Spider");
-		Do("place Player 18 0");
-		Runtime.Step();
+		spider = Meet<Spider>("Spider", 18);
 		Assert.Equal("walk", spider.animator.state);
 		RunWhile(() => spider.animator.state == "walk", 1);
 		Assert.Equal("attack", spider.animator.state);
@@ -70,10 +76,7 @@ public class MonsterTests
 	[Fact]
 	public void TheToroSpiderWaitsThenCharges()
 	{
-		Open("Level01", 0.1f);
-		Spider toro = Get<Spider>("ToroSpider");
-		Do("place Player 19.7 0");
-		Runtime.Step();
+		Spider toro = Meet<Spider>("ToroSpider", 19.7f);
 		float x = X(toro);
 		Runtime.Run(1);
 		Assert.True(toro.alive);
@@ -146,11 +149,8 @@ public class MonsterTests
 		Spectre spectre = null;
 		for (int seed = 0; seed < 20 && (spectre == null || spectre.visible); seed++)
 		{
-			Open("Level01", 0.1f);
-			spectre = Get<Spectre>("Spectre");
 			Random.InitState(seed);
-			Do("place Player 55.5 0");
-			Runtime.Step();
+			spectre = Meet<Spectre>("Spectre", 55.5f);
 			RunWhile(() => spectre.visible && !Player.dead, 3);
 		}
 		Assert.True(spectre.GetPlayerDistanceX() < spectre.DistanceToDisappearOrNot);
@@ -195,9 +195,7 @@ public class MonsterTests
 	[Fact]
 	public void AMonsterTouchingHimKillsHimAndScoringShowsTheLoss()
 	{
-		Open("Level01", 0.1f);
-		Do("place Player 8 0");
-		Runtime.Step();
+		Meet<Spider>("Spider", 8);
 		RunWhile(() => !Player.dead, 5);
 		Assert.True(Player.dead);
 		Assert.Equal("death", Player.animator.state);
