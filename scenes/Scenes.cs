@@ -116,7 +116,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The first scene's managers live on; PermanentGameObject destroys the later copies.
 	/// </summary>
-	static void Managers(bool __fader = true)
+	static void Managers(bool __fader = true, bool __blackAtStart = true)
 	{
 		GameObject app = Make("ApplicationManager");
 		app.AddComponent<PermanentGameObject>().objectId = "ApplicationManager";
@@ -133,7 +133,7 @@ public static partial class Scenes
 		if (!__fader) return;
 		GameObject fader = Make("ScreenFader", null, 0, 0, "ScreenFader");
 		ScreenFader screenFader = fader.AddComponent<ScreenFader>();
-		screenFader.BlackAtStart = true;
+		screenFader.BlackAtStart = __blackAtStart;
 		Transform canvas = Canvas("Canvas", fader.transform);
 		screenFader.BlackScreen = canvas.gameObject.AddComponent<RawImage>();
 	}

@@ -45,6 +45,7 @@ public class DebugTests
 	public void AnimationTestButtonsPlayTheirStates()
 	{
 		Open("AnimationTest");
+		Assert.Equal(0, Get<UnityEngine.UI.RawImage>("Canvas").color.a);
 		Blob blob = Get<Blob>("Blob");
 		string[] buttons = { "Walk", "Attack", "Blob idle", "Blob attack", "Blob vanish", "Death" };
 		string[] states = { "walk", "attack", "idle01", "attack", "vanish", "die" };
