@@ -208,7 +208,7 @@ public static partial class Scenes
 
 	public static void AnimationTest()
 	{
-		Managers(true, false);
+		Managers(__blackAtStart: false);
 		Transform canvas = Canvas("UI");
 
 		DebugSpriteAnimationTest monsterTest = Make("MonsterAnimationTest").AddComponent<DebugSpriteAnimationTest>();

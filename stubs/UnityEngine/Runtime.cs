@@ -104,6 +104,10 @@ namespace UnityEngine
 			return !EditMode || __behaviour.GetType().IsDefined(typeof(ExecuteInEditMode), true);
 		}
 
+		/// <summary>
+		/// Lazy: each behaviour is checked just before it is handed on, so one destroyed or
+		/// deactivated by an earlier call is skipped.
+		/// </summary>
 		static IEnumerable<Behaviour> _live()
 		{
 			foreach (GameObject go in Objects.ToArray())
@@ -123,13 +127,11 @@ namespace UnityEngine
 				again = false;
 				foreach (Behaviour behaviour in _live().Where(b => !b._awakeCalled))
 				{
-					if (behaviour._destroyed) continue;
 					behaviour._awakeCalled = again = true;
 					Call(behaviour, "Awake");
 				}
 				foreach (Behaviour behaviour in _live().Where(b => b.enabled && !b._startCalled))
 				{
-					if (behaviour._destroyed) continue;
 					behaviour._startCalled = again = true;
 					Call(behaviour, "Start");
 				}
@@ -139,7 +141,7 @@ namespace UnityEngine
 		static void _each(string __methodName)
 		{
 			foreach (Behaviour behaviour in _live())
-				if (!behaviour._destroyed && behaviour.enabled && behaviour._startCalled) Call(behaviour, __methodName);
+				if (behaviour.enabled && behaviour._startCalled) Call(behaviour, __methodName);
 		}
 
 		/// <summary>
