@@ -27,7 +27,7 @@ public class DebugView : MonoBehaviour
         timeleft -= Time.deltaTime;
         // Sums per-frame FPS scaled by timeScale, so a paused game reads 0; the label shows their
         // average.
-        accum += Time.timeScale / Time.deltaTime;
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++frames;
 
         // Interval ended - update GUI text and start new interval

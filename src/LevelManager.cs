@@ -135,7 +135,8 @@ public class LevelManager : MonoBehaviour {
     {
         _paused = false;
 
-        Player.StartWalking();
+        if (!_finished)
+            Player.StartWalking();
         PauseScreen.SetActive(false);
         _music.UnPause();
 

@@ -60,7 +60,8 @@ public class Spider_Walk_State : Abstract_Spider_State
         }
         else
         {
-            // Run toward the player
+            // Run toward the player; the wait starts over when he is next in range.
+            _timeBeforeAttack = -1;
             _spider.MoveTowardPlayer();
         }
     }

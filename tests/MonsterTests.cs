@@ -65,6 +65,18 @@ public class MonsterTests
 		Runtime.Run(0.2f);
 		Assert.Equal("attack", spider.animator.state);
 
+		// Out of range before the wait ends, then back in: the wait starts over.
+		spider = Meet<Spider>("Spider", 8);
+		Do("press space");
+		RunWhile(() => spider.GetPlayerDistanceX() >= spider.DistanceToAttack, 1);
+		Runtime.Run(0.5f);
+		Do("place Player " + (X(spider) - 8) + " 0");
+		RunWhile(() => spider.GetPlayerDistanceX() >= spider.DistanceToAttack, 3);
+		Runtime.Run(0.9f);
+		Assert.Equal("walk", spider.animator.state);
+		Runtime.Run(0.2f);
+		Assert.Equal("attack", spider.animator.state);
+
 		spider = Meet<Spider>("Spider", 18);
 		Assert.Equal("walk", spider.animator.state);
 		RunWhile(() => spider.animator.state == "walk", 1);
