@@ -35,8 +35,14 @@ public class Bat_Walk_State : Abstract_Bat_State {
 	
 	private float		_initY;
 	
+	private float		_topY;
+	
+	private float		_bottomY;
+	
 	public override void Start( ) {
 		_initY = _bat.Sprite.transform.position.y;
+		_topY = _initY - _bat.MaxTopOffset;
+		_bottomY = _initY + _bat.MaxBottomOffset;
 		
 		_bat.SetCurrentAnimation(_bat.ANIM_WALK);
 		_bat.FaceToPlayer();
@@ -66,12 +72,12 @@ public class Bat_Walk_State : Abstract_Bat_State {
 		
 		if (_nextYIsTop)
 		{
-			if (currentY < _initY - _bat.MaxTopOffset)
+			if (currentY < _topY)
 				_switchYDirection();
 		}
 		else
 		{
-			if (currentY > _initY + _bat.MaxBottomOffset)
+			if (currentY > _bottomY)
 				_switchYDirection();
 		}
 		
@@ -82,12 +88,10 @@ public class Bat_Walk_State : Abstract_Bat_State {
 	
 	private void _switchYDirection()
 	{
-		float biasOffset;
-		
 		if (_nextYIsTop)
-			biasOffset = _initY - Random.Range(0,_bat.MaxTopOffset);
+			_topY = _initY - Random.Range(0,_bat.MaxTopOffset);
 		else
-			biasOffset = _initY + Random.Range(0,_bat.MaxBottomOffset);
+			_bottomY = _initY + Random.Range(0,_bat.MaxBottomOffset);
 		
 		_nextYIsTop = !_nextYIsTop;
 	}
