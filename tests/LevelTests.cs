@@ -7,7 +7,6 @@ using static Play;
 
 public class LevelTests
 {
-	static PlayerController Player { get { return LevelManager.Instance.Player; } }
 	static PlayerAnimator Animator { get { return Player.GetComponent<PlayerAnimator>(); } }
 	static Transform Torch { get { return Program.Find("Torch").transform; } }
 

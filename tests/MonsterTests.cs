@@ -9,8 +9,6 @@ using static Play;
 
 public class MonsterTests
 {
-	static PlayerController Player { get { return LevelManager.Instance.Player; } }
-
 	static float X(Monster __monster)
 	{
 		return __monster.Sprite.transform.position.x;

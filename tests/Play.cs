@@ -64,6 +64,11 @@ static class Play
 		return Get<UnityEngine.UI.Image>(__name).color.a;
 	}
 
+	public static PlayerController Player
+	{
+		get { return LevelManager.Instance.Player; }
+	}
+
 	public static AudioSource Music
 	{
 		get { return ApplicationManager.Instance.backgroundSoundPlayer.GetComponent<AudioSource>(); }
