@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Debug buttons that play monster animation states by name on layer 0.
+/// Debug buttons that play Hector's animation states by name on layer 0.
 /// </summary>
 public class DebugSpriteHectorAnimationTest : MonoBehaviour {
 

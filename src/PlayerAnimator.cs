@@ -231,17 +231,17 @@ public class PlayerAnimator : MonoBehaviour {
 			float t = (ratio.y + 1) / 2;
 
 
-			float minRot, rot;
+			float rotRange, rot;
 
 			if( _playerController.isOrientedRight ) {
 
-				minRot = headMaxRotationRight - headMinRotationRight;
-				rot = headMinRotationRight + minRot * t;
+				rotRange = headMaxRotationRight - headMinRotationRight;
+				rot = headMinRotationRight + rotRange * t;
 			}
 			else {
 
-				minRot = headMinRotationLeft - headMaxRotationLeft;
-				rot = headMaxRotationLeft + minRot * t;
+				rotRange = headMinRotationLeft - headMaxRotationLeft;
+				rot = headMaxRotationLeft + rotRange * t;
 				rot = Mathf.Min(350, rot);
 			}
 

@@ -269,21 +269,20 @@ public class PlayerController : MonoBehaviour {
 		p.x = Mathf.Max(0, p.x);
 		p.x = Mathf.Min(_maxRadius, p.x);
 
-		Vector2 sc;
-		sc = new Vector2();
-		sc.x = p.x / _maxRadius;
-		sc.y = p.y / _maxY;
+		Vector2 ratio = new Vector2();
+		ratio.x = p.x / _maxRadius;
+		ratio.y = p.y / _maxY;
 
 
 
 
 
 		if( _isPositionAtLeft( finger.StartScreenPosition.x, finger.StartScreenPosition.y) ) {
-			sc.x = 1 - sc.x;
-			_leftFingerRatio = sc;
+			ratio.x = 1 - ratio.x;
+			_leftFingerRatio = ratio;
 		}
 		else {
-			_rightFingerRatio = sc;
+			_rightFingerRatio = ratio;
 		}
 
 	}

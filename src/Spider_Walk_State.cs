@@ -31,13 +31,13 @@ public class Spider_Walk_State : Abstract_Spider_State
     {
         // Check if the player is close enough to attack
 
-        float _distanceToAttack = _spider.DistanceToAttack;
+        float distanceToAttack = _spider.DistanceToAttack;
         // When the player is on the right, the attack range shrinks by one unit, so the spider
         // must come closer before striking from that side.
         if( _spider.IsPlayerAtRight() )
-            _distanceToAttack--;
+            distanceToAttack--;
 
-        if( _monster.GetPlayerDistanceX() < _distanceToAttack )
+        if( _monster.GetPlayerDistanceX() < distanceToAttack )
         {
             // On the left the spider freezes, with animation and sound stopped, and attacks only
             // after TimeBeforeAttack seconds. On the right it attacks at once.
