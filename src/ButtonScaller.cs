@@ -37,7 +37,7 @@ public class ButtonScaller : MonoBehaviour
             float width = Screen.width;
             float height = Screen.height;
 
-            float currentAspect = (float)Screen.width / (float)Screen.height;
+            float currentAspect = (float)Screen.width / Screen.height;
             float targetAspect = originalW / originalH;
 
             // Keeps the reference aspect by shrinking one side, e.g. 1024x768 uses height 1242 *

@@ -48,7 +48,7 @@ public class DebugSpriteAnimationTest : MonoBehaviour {
 	public void BlobAnimAttack()
 	{
 		monster.animator.enabled = true;
-		monster.animator.Play((monster as Blob).ANIM_ATTACK);
+		monster.animator.Play(monster.ANIM_ATTACK);
 		
 		monster.particles.gameObject.SetActive(false);
 		monster.particles.Stop();

@@ -34,8 +34,8 @@ public class ImageScaller : MonoBehaviour {
 			float screenW = Screen.width; 
 			float screenH = Screen.height;
 
-			float currentRatio = (float)Screen.width/(float)Screen.height;
-			float originalRatio = (float)originalW/(float)originalH;
+			float currentRatio = (float)Screen.width/Screen.height;
+			float originalRatio = originalW/originalH;
 			
 			if (currentRatio < originalRatio)
 			{

@@ -87,7 +87,7 @@ public class PlayerAnimator : MonoBehaviour {
 
 	void Update () {
 
-		((Torch) TorchParticlesTransform.GetComponent(typeof(Torch))).ParentTransform = CurrentTorchParentTransform;
+		TorchParticlesTransform.GetComponent<Torch>().ParentTransform = CurrentTorchParentTransform;
 
 
 		if( !_playerController.active || _playerController.dead ) {
@@ -222,10 +222,10 @@ public class PlayerAnimator : MonoBehaviour {
 			shadowTransform.localPosition = shadowPos;
 
 			if( _playerController.isOrientedRight == true ) {
-				((Torch) TorchParticlesTransform.GetComponent(typeof(Torch))).sortingLayer = "TorchBG";
+				TorchParticlesTransform.GetComponent<Torch>().sortingLayer = "TorchBG";
 			}
 			else {
-				((Torch) TorchParticlesTransform.GetComponent(typeof(Torch))).sortingLayer = "TorchFG";
+				TorchParticlesTransform.GetComponent<Torch>().sortingLayer = "TorchFG";
 			}
 
 			float t = (ratio.y + 1) / 2;
@@ -261,10 +261,10 @@ public class PlayerAnimator : MonoBehaviour {
 			shadowTransform.localPosition = shadowPos;
 
 			if( _playerController.dead ) {
-				((Torch) TorchParticlesTransform.GetComponent(typeof(Torch))).sortingLayer = "TorchFG";
+				TorchParticlesTransform.GetComponent<Torch>().sortingLayer = "TorchFG";
 			}
 			else {
-				((Torch) TorchParticlesTransform.GetComponent(typeof(Torch))).sortingLayer = "TorchBG";
+				TorchParticlesTransform.GetComponent<Torch>().sortingLayer = "TorchBG";
 			}
 
 
@@ -288,7 +288,7 @@ public class PlayerAnimator : MonoBehaviour {
 
 	public void PlayTorchSound() {
 		if( _audioSourceTorch.isPlaying ) return;
-		int index = (int)Mathf.Floor( Random.Range( 0, TorchSounds.Length ) );
+		int index = Random.Range( 0, TorchSounds.Length );
 
 		AudioClip soundToPLay = TorchSounds[ index ];
 

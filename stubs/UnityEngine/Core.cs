@@ -94,7 +94,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return _components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type __type) { return _components.FirstOrDefault(__type.IsInstanceOfType); }
 		public T[] GetComponents<T>() { return _components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return _inChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return _inChildren<T>().ToArray(); }
@@ -138,7 +137,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type __type) { return gameObject.GetComponent(__type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
