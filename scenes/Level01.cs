@@ -114,7 +114,7 @@ public static partial class Scenes
 		parallax.endPoint = manager.EndPoint;
 		parallax.layersZOffsets = new[] { 1.2f, 1.5f, 2f };
 		parallax.layers = new Transform[3];
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < parallax.layers.Length; i++)
 		{
 			parallax.layers[i] = Make("Layer" + (i + 1), background.transform).transform;
 			parallax.layers[i].gameObject.AddComponent<SpriteRenderer>();

@@ -23,9 +23,6 @@ public class ButtonScaller : MonoBehaviour
         // 1920 / 2208 = 0.87.
         float scaleW = Screen.width > Screen.height ? maxDimension / originalW : maxDimension / originalH;
 
-        float screenDPI = Screen.dpi;
-        float scaleDPI = screenDPI / originalDPI;
-
         Vector3 scale = Vector3.one * scaleW;
 
         transform.localScale = scale;

@@ -23,8 +23,6 @@ public class ImageScaller : MonoBehaviour {
 
 		float scale = (Screen.width>Screen.height)? imageW/originalW: imageW/originalH;
 
-		float scaleDpi = Screen.dpi/originalDPI;
-
 		Vector3 scaleV = Vector3.one * backgroundChromeScale * scale;
 
 		transform.localScale = scaleV;
