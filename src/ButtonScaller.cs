@@ -9,7 +9,6 @@ public class ButtonScaller : MonoBehaviour
     /// </summary>
     float originalW = 2208;
     float originalH = 1242;
-    float originalDPI = 96;
 
     void Awake()
     {

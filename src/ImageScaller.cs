@@ -8,7 +8,6 @@ public class ImageScaller : MonoBehaviour {
 	
 	float originalW = 1104;
 	float originalH = 621;
-	float originalDPI = 96;	
 
 	void Awake ()
 	{
