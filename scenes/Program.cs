@@ -67,8 +67,7 @@ public static class Program
 				Runtime.Run(numbers[0]);
 				return null;
 			case "click":
-				Button button = Runtime.Objects.Where(go => go.name == rest && go.activeInHierarchy)
-					.Select(go => go.GetComponent<Button>()).FirstOrDefault(b => b != null);
+				Button button = Find(rest)?.GetComponent<Button>();
 				if (button == null) return "no active button " + rest;
 				button.onClick.Invoke();
 				return null;
